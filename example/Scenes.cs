@@ -15,7 +15,7 @@ public static partial class Scenes
 		case "UIMainMenu": MainMenu (); break;
 		case "VehicleSelectionScene": CharacterSelection (); break;
 		case "UILevelSelection": LevelSelection (); break;
-		case "GamePlay": break;
+		case "GamePlay": GamePlay (); break;
 		default: throw new ArgumentException ("no scene " + scene);
 		}
 	}

@@ -82,7 +82,7 @@ public class MiniGameFlossing : MonoBehaviour
             Thread.GetComponent<TweenPosition>().PlayForward();
 
 
-            // 50 counts taps from both sides together; the left path waits 2 s before finishing,
+            // 50 counts taps from both sides together; either path waits 2 s before finishing,
             // giving the sound time to play.
             if (tern == 50)
             {
@@ -126,13 +126,16 @@ public class MiniGameFlossing : MonoBehaviour
             Thread.GetComponent<TweenPosition>().to.y = Thread.GetComponent<TweenPosition>().to.y + 1;
             Thread.GetComponent<TweenPosition>().PlayForward();
 
-            // The right-hand path fires OnComplete at once without the delay or sound and leaves
-            // this object active.
+            // Finishes as the left path does.
             if (tern == 50)
             {
                 Plaque.SetActive(false);
-                OnComplete.Invoke();
+
                 Teeth.GetComponent<Image>().sprite = HappyTeeth;
+
+                SoundController.instance.PlayOne(SoundController.instance.MiniGameCompleteSound);
+
+                Invoke("Complete", 2f);
             }
         }
     }

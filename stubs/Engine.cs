@@ -84,13 +84,13 @@ namespace UnityEngine
 			foreach (Behaviour b in live.Where (b => b.live && b.started)) {
 				Send (b, "Update");
 			}
-			foreach (Timed t in invokes.Where (t => t.due <= Time.time).ToList ()) {
+			foreach (Timed t in invokes.Where (Due).ToList ()) {
 				invokes.Remove (t);
 				if (!t.owner.destroyed) {
 					Send (t.owner, t.name);
 				}
 			}
-			foreach (Timed t in routines.Where (t => t.due <= Time.time).ToList ()) {
+			foreach (Timed t in routines.Where (Due).ToList ()) {
 				if (routines.Contains (t)) {
 					Step (t);
 				}
@@ -103,6 +103,13 @@ namespace UnityEngine
 				return true;
 			}
 			return false;
+		}
+
+		// Sums of frame times fall a little short of a whole second in float; this keeps a one-second
+		// wait from taking an extra frame.
+		static bool Due (Timed t)
+		{
+			return t.due <= Time.time + 1e-3f;
 		}
 
 		/// <summary>

@@ -36,6 +36,14 @@ public class MenuTests
 		Host.Tap ("Sound");
 		Assert.Contains ("sound click", Game.Printed ());
 		Assert.Equal (0, PlayerPrefs.GetInt ("Sound"));
+		Game.Level (2);
+		Host.Tap ("Pause");
+		Host.Tap ("Sound");
+		Assert.Equal (1, PlayerPrefs.GetInt ("Sound"));
+		Assert.All (Object.FindObjectsOfType<AudioSource> (), s => Assert.True (s.mute));
+		Game.Printed ();
+		Host.Tap ("Resume");
+		Assert.DoesNotContain ("sound click", Game.Printed ());
 	}
 
 	[Fact]
