@@ -61,6 +61,7 @@ public static partial class Scenes
 		});
 
 		switch (PlayerPrefs.GetInt ("levelNumber")) {
+		case 1: LevelOne (); break;
 		case 2: LevelTwo (); break;
 		}
 	}

@@ -1,9 +1,115 @@
 // The levels of the GamePlay scene.
+using System;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 public static partial class Scenes
 {
+	static void LevelOne ()
+	{
+		GameObject root = O ("Orthodontist");
+		OrthoDentistManager level = root.Add<OrthoDentistManager> ();
+		root.Add<Animator> ();
+		level.StrtFace = O ("Face", root, 0, 8);
+		level.OpenMouthFace = O ("OpenMouthFace", root, 0, 8, false);
+		Eye ("Eye1", level.OpenMouthFace, -1);
+		Eye ("Eye2", level.OpenMouthFace, 1);
+		level.Light = O ("Light", root, -8, 8).Tap (level.OnClickLight);
+		level.LightOn = Art ("LightOn");
+		level.YellowParticles = O ("YellowParticles", root, 0, 0, false);
+		level.FlosserParticles = O ("FlosserParticles", root, 6, 0, false);
+		level.Tray = O ("Tray", root, 0, -20);
+		level.Brush = Tool ("Toothbrush", level.Tray, -4, 0);
+		O ("Brush", level.Brush).Add<BoxCollider2D> ();
+		level.Brace = Tool ("Brace", level.Tray, -2, 0, false);
+		level.Wire = Tool ("Wire", level.Tray, 0, 0, false);
+		level.Flosser = Tool ("Flosser", level.Tray, 2, 0, false);
+		level.waterPump = Tool ("WaterPump", level.Tray, 4, 0, false);
+		O ("Nozzle", level.waterPump).Tween<TweenPosition> (Vector3.zero, V (0, 1));
+		// The tray's first tween brings it in and lets its tools be dragged again; the second
+		// takes it out.
+		GameObject[] tools = { level.Brush, level.Brace, level.Wire, level.Flosser, level.waterPump };
+		level.Tray.Tween<TweenPosition> (V (0, -20), V (0, -10), () => {
+			foreach (GameObject tool in tools) {
+				tool.GetComponent<ToolController> ().enabled = true;
+				UIDragObject drag = tool.GetComponent<UIDragObject> ();
+				if (drag != null) {
+					drag.enabled = true;
+				}
+			}
+		});
+		level.Tray.Tween<TweenPosition> (V (0, -10), V (0, -20));
+
+		level.BeforeTeethUpper = Jaw ("Upper", root, 3, level.OnWireUpper);
+		level.BeforeTeethLower = Jaw ("Lower", root, -3, level.OnWireLower);
+		level.BeforeBraceUpper = Brackets ("Upper", root, 5, level.OnEnterUpperBrace);
+		level.BeforeBraceLower = Brackets ("Lower", root, -5, level.OnEnterLowerBrace);
+		level.UpperWire = O ("UpperWire", root, 0, 4).Add<Image> (i => i.enabled = false).gameObject;
+		level.LowerWire = O ("LowerWire", root, 0, -4).Add<Image> (i => i.enabled = false).gameObject;
+		level.AfterBraceUpper = O ("AfterBraceUpper", root, 0, 5, false);
+		level.AfterTeethUpper = O ("AfterTeethUpper", root, 0, 3, false);
+		level.AfterBraceLower = O ("AfterBraceLower", root, 0, -5, false);
+		level.AfterTeethLower = O ("AfterTeethLower", root, 0, -3, false);
+		GameObject smell = level.SmellImage = O ("Smell", root, 6, 0);
+		smell.Add<Image> ();
+		O ("SmellCloud", smell);
+		smell.Touched ("Flosser", () => level.OnEnterFlosser (smell)).TriggerExit.AddListener (level.TriggerExit);
+		level.waterImage = O ("Water", root, -6, 0);
+		level.waterImage.Add<Image> (i => i.fillAmount = 0);
+		level.waterImage.Touched ("WaterPump", level.WaterPumpCollide);
+
+		GameObject mini = level.MiniGame = O ("MiniGame", root, 100, 0, false);
+		Enter (() => root.SendMessage ("MIniGameActive"));
+		MiniGameOrthoDentist game = mini.Add<MiniGameOrthoDentist> ();
+		mini.Add<MyEvents> ().Enable.AddListener (game.StartGame);
+		game.TimeToPlay = 20;
+		game.TimeText = O ("Time", mini).Add<Text> ();
+		game.HappyTeeth = Art ("HappyTeeth");
+		game.BubbleB = Art ("Bubble");
+		game.tools = new GameObject[4];
+		for (int i = 0; i < 4; i++) {
+			game.tools [i] = Tool ("Tool" + (i + 1), mini, 2 * i - 3, -2);
+			GameObject tooth = O ((i + 1).ToString (), mini, 2 * i - 3, 2);
+			tooth.Add<Image> ();
+			MyEvents events = tooth.Touched ("Tool" + (i + 1), () => game.Trigger (tooth));
+			events.CheckOthers = true;
+			events.TriggerEnterWrong.AddListener (game.OnWrongTrigger);
+		}
+		game.OnComplete.AddListener (level.MiniGameComplete);
+	}
+
+	/// <summary>
+	/// A jaw's 26 brushable teeth, close enough for the brush to meet them all, on a box that
+	/// takes the wire.
+	/// </summary>
+	static GameObject Jaw (string name, GameObject root, float y, UnityAction wire)
+	{
+		GameObject jaw = O (name + "Teeth", root, 0, y);
+		jaw.Touched ("Wire", wire);
+		for (int i = 1; i <= 26; i++) {
+			GameObject tooth = O (name + "Tooth" + i, jaw, 0.01f * i, 0);
+			tooth.Add<Image> ();
+			tooth.Add<BoxCollider2D> ();
+			tooth.Add<ToothCleaning> ();
+			O ("Clean", tooth, 0, 0, false);
+		}
+		return jaw;
+	}
+
+	/// <summary>
+	/// Ten faint bracket slots along a jaw, each handing its Image to enter when the brace meets it.
+	/// </summary>
+	static GameObject Brackets (string name, GameObject root, float y, Action<Image> enter)
+	{
+		GameObject brackets = O (name + "Brackets", root, 0, y, false);
+		for (int i = 1; i <= 10; i++) {
+			Image slot = O (name + "Brace" + i, brackets, 2 * i - 11, 0).Add<Image> (s => s.color = new Color (1, 1, 1, 0.5f));
+			slot.gameObject.Touched ("Brace", () => enter (slot));
+		}
+		return brackets;
+	}
+
 	static void LevelTwo ()
 	{
 		GameObject root = O ("LevelTwo", O ("Mouth", O ("Zoom").Add<Animator> ().gameObject));

@@ -166,6 +166,10 @@ public class OrthoDentistManager : MonoBehaviour {
 				BeforeBraceLower.SetActive (false);
 				AfterTeethLower.SetActive (true);
 				BeforeTeethLower.SetActive (false);
+				AfterBraceUpper.SetActive (true);
+				BeforeBraceUpper.SetActive (false);
+				AfterTeethUpper.SetActive (true);
+				BeforeTeethUpper.SetActive (false);
 				Brace.SetActive (false);
 				Destroy (Wire.GetComponent<UIDragObject> ());
 				Tray.GetComponents<TweenPosition> () [1].ResetToBeginning ();
@@ -182,12 +186,16 @@ public class OrthoDentistManager : MonoBehaviour {
 			BeforeTeethUpper.GetComponent<BoxCollider2D> ().enabled = false;
 			wireCount++;
 	
-			// This branch swaps the lower-jaw objects, the same as OnWireLower does.
+			// Both jaws get their braces look, the same as in OnWireLower.
 			if (wireCount == 2) {
 				AfterBraceLower.SetActive (true);
 				BeforeBraceLower.SetActive (false);
 				AfterTeethLower.SetActive (true);
 				BeforeTeethLower.SetActive (false);
+				AfterBraceUpper.SetActive (true);
+				BeforeBraceUpper.SetActive (false);
+				AfterTeethUpper.SetActive (true);
+				BeforeTeethUpper.SetActive (false);
 				Brace.SetActive (false);
 				Destroy (Wire.GetComponent<UIDragObject> ());
 				Tray.GetComponents<TweenPosition> () [1].ResetToBeginning ();
