@@ -63,6 +63,9 @@ public static partial class Scenes
 		switch (PlayerPrefs.GetInt ("levelNumber")) {
 		case 1: LevelOne (); break;
 		case 2: LevelTwo (); break;
+		case 3: LevelThree (); break;
+		case 4: LevelFour (); break;
+		case 5: LevelFive (); break;
 		}
 	}
 
@@ -94,6 +97,18 @@ public static partial class Scenes
 		GameObject mini = O ("MiniGame", null, x, 0, false);
 		Enter (() => mini.SetActive (true));
 		return mini;
+	}
+
+	/// <summary>
+	/// Levels 3 to 5 have no level script: their mini game's end shows the celebration panel and
+	/// puts the mini game away.
+	/// </summary>
+	static void Finish (GameObject mini, UnityEvent complete)
+	{
+		complete.AddListener (() => {
+			ui.CelebrationPanel.SetActive (true);
+			mini.SetActive (false);
+		});
 	}
 
 	/// <summary>

@@ -158,4 +158,79 @@ public static partial class Scenes
 		O ("Left", mini).Tap (game.LeftClick);
 		O ("Right", mini).Tap (game.RightCilck);
 	}
+
+	static void LevelThree ()
+	{
+		GameObject root = O ("Rinse");
+		GameObject kid = O ("Character", root, 0, 6);
+		kid.Add<ChracterController> (c => c.Hints = new[] { O ("Hint0", kid), O ("Hint1", kid, 0, 0, false), O ("Hint2", kid, 0, 0, false) });
+		Eye ("Eye1", kid, -1);
+		Eye ("Eye2", kid, 1);
+		GameObject tap = O ("Tap", root, 6, 2);
+		tap.Add<BoxCollider2D> ();
+		TapController tapper = tap.Add<TapController> ();
+		tap.Add<Animator> (a => {
+			a.stateLength = 2;
+			a.behaviours.Add (new MyStateBehavior ());
+		});
+		tapper.Taphook = O ("TapHandle", root, 8, 4).Tap (tapper.OnClickTapHook, false);
+		GameObject glass = tapper.GlassToOn = O ("FullGlass", root, 6, 2, false);
+		glass.Add<Image> ();
+		glass.Add<BoxCollider2D> ();
+		O ("Water", glass).Add<Image> (i => i.fillAmount = 0);
+		Tool ("Glass", root, -6, -4);
+		GameObject spit = O ("Spit", root, 0, 3, false);
+		spit.Add<Image> ();
+		spit.Add<SpitAlpha> ().OnComplete.AddListener (() => ui.Curtain.SetActive (true));
+		O ("Mouth", root, 0, 3).Touched ("FullGlass", () => {
+			glass.SetActive (false);
+			spit.SetActive (true);
+		});
+
+		GameObject mini = MiniGame (100);
+		MIniGameOne game = mini.Add<MIniGameOne> ();
+		mini.Add<MyEvents> ().Enable.AddListener (game.StartGame);
+		game.TimeToPlay = 15;
+		game.TimeText = O ("Time", mini).Add<Text> ();
+		for (int i = 1; i <= 4; i++) {
+			GameObject germ = O ("Germ" + i, mini, 2 * i - 5, 0);
+			germ.Tap (() => game.OnClickGerm (germ));
+			O ("Splash" + i, germ, 0, 0, false);
+		}
+		Finish (mini, game.OnComplete);
+	}
+
+	static void LevelFour ()
+	{
+		ui.Curtain.SetActive (true);
+		GameObject mini = MiniGame (0);
+		MiniGame2 game = mini.Add<MiniGame2> ();
+		mini.Add<BoxCollider2D> ();
+		mini.Add<MyEvents> ().Enable.AddListener (game.StartGame);
+		game.TimeToPlay = 20;
+		game.TimeText = O ("Time", mini).Add<Text> ();
+		game.InnerImage = O ("Bar", mini, 0, 8).Add<Image> (i => i.fillAmount = 0);
+		for (int i = 0; i < 6; i++) {
+			Tool (i < 4 ? "healthy" : "unhealthy", mini, 2 * i - 5, -6);
+		}
+		Finish (mini, game.OnComplete);
+	}
+
+	static void LevelFive ()
+	{
+		ui.Curtain.SetActive (true);
+		GameObject mini = MiniGame (0);
+		MiniGameToothExtraction game = mini.Add<MiniGameToothExtraction> ();
+		mini.Add<MyEvents> ().Enable.AddListener (game.StartGame);
+		game.TimeToPlay = 20;
+		game.TimeText = O ("Time", mini).Add<Text> ();
+		GameObject tooth = game.Teeth = O ("Tooth", mini).Tap (game.OnClick);
+		Vector3 left = new Vector3 (0, 0, 10), right = new Vector3 (0, 0, -10);
+		tooth.Tween<TweenRotation> (Vector3.zero, left);
+		tooth.Tween<TweenRotation> (left, right);
+		tooth.Tween<TweenRotation> (right, left);
+		tooth.Tween<TweenPosition> (Vector3.zero, Vector3.zero);
+		tooth.Add<Animator> (a => a.enabled = false);
+		Finish (mini, game.OnComplete);
+	}
 }
