@@ -14,7 +14,7 @@ namespace UnityEngine
 	public static class Engine
 	{
 		public static bool Quit;
-		public static readonly List<GameObject> Objects = new List<GameObject> ();
+		internal static readonly List<GameObject> Objects = new List<GameObject> ();
 		internal static string[] scenes;
 		internal static string pending;
 		static Action<string> build;

@@ -182,16 +182,6 @@ namespace UnityEngine
 		{
 			return gameObject.GetComponent<T> ();
 		}
-
-		public T[] GetComponents<T> ()
-		{
-			return gameObject.GetComponents<T> ();
-		}
-
-		public void SendMessage (string method, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			gameObject.SendMessage (method, options);
-		}
 	}
 
 	public class Behaviour : Component
