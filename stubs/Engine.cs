@@ -121,20 +121,17 @@ namespace UnityEngine
 			if (loading) {
 				return;
 			}
-			if (!b.destroyed && b.gameObject.activeInHierarchy && !b.awoken) {
+			bool active = !b.destroyed && b.gameObject.activeInHierarchy;
+			if (active && !b.awoken) {
 				b.awoken = true;
 				Send (b, "Awake");
 			}
-			bool active = !b.destroyed && b.gameObject.activeInHierarchy;
 			if (!active) {
 				routines.RemoveAll (t => t.owner == b);
 			}
-			if (active && b.enabled != b.live) {
-				b.live = b.enabled;
+			if (b.live != (active && b.enabled)) {
+				b.live = !b.live;
 				Send (b, b.live ? "OnEnable" : "OnDisable");
-			} else if (!active && b.live) {
-				b.live = false;
-				Send (b, "OnDisable");
 			}
 		}
 
