@@ -94,7 +94,7 @@ public static class Host
 	{
 		GameObject target = Find (name);
 		Vector3 start = target.transform.position, end = Find (onto).transform.position;
-		Drop ();
+		Release ();
 		held = target;
 		Send<IPointerDownHandler> (target, start, (h, e) => h.OnPointerDown (e));
 		for (int i = 0; i < times; i++) {
@@ -109,11 +109,16 @@ public static class Host
 
 	public static void Drop ()
 	{
+		Release ();
+		Step ();
+	}
+
+	static void Release ()
+	{
 		if (held != null) {
 			Send<IPointerUpHandler> (held, held.transform.position, (h, e) => h.OnPointerUp (e));
 			held = null;
 		}
-		Step ();
 	}
 
 	/// <summary>
