@@ -57,15 +57,17 @@ public class MiniGame2 : MonoBehaviour
     {
         if (hit.gameObject.name == "unhealthy")
         {
-            InnerImage.fillAmount -= 0.25f;
-            // The bar reaches below zero only when a quarter is taken from an empty bar;
-            // Image.fillAmount is clamped to 0..1 by Unity UI, so this check may never fire.
-            if (InnerImage.fillAmount < 0)
+            // Image.fillAmount is clamped to 0..1, so the check reads the unclamped value; it is
+            // below zero only when a quarter is taken from an empty bar.
+            float fill = InnerImage.fillAmount - 0.25f;
+            InnerImage.fillAmount = fill;
+            if (fill < 0)
             {
+                StopAllCoroutines();
                 RewardedVideoManger.instance.ShowPanel();
             }
         }
-        else if (hit.gameObject.name == "healthy")
+        else if (hit.gameObject.name == "healthy" && InnerImage.fillAmount < 1)
         {
             InnerImage.fillAmount += 0.25f;
             // Four healthy catches from empty reach exactly 1.0, since quarters add up exactly in
@@ -73,6 +75,7 @@ public class MiniGame2 : MonoBehaviour
             if (InnerImage.fillAmount == 1)
             {
                 SoundController.instance.PlayOne(SoundController.instance.MiniGameCompleteSound);
+                StopAllCoroutines();
                 Invoke("wait", 2f);
             }
         }

@@ -91,6 +91,7 @@ public class MiniGameFlossing : MonoBehaviour
                 Teeth.GetComponent<Image>().sprite = HappyTeeth;
 
                 SoundController.instance.PlayOne(SoundController.instance.MiniGameCompleteSound);
+                StopAllCoroutines();
 
                 Invoke("Complete", 2f);
 
@@ -134,6 +135,7 @@ public class MiniGameFlossing : MonoBehaviour
                 Teeth.GetComponent<Image>().sprite = HappyTeeth;
 
                 SoundController.instance.PlayOne(SoundController.instance.MiniGameCompleteSound);
+                StopAllCoroutines();
 
                 Invoke("Complete", 2f);
             }

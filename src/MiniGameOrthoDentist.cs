@@ -98,6 +98,7 @@ public class MiniGameOrthoDentist : MonoBehaviour
         if (counter == 4)
         {
             SoundController.instance.PlayOne(SoundController.instance.MiniGameCompleteSound);
+            StopAllCoroutines();
             Invoke("wait", 2f);
         }
     }

@@ -87,6 +87,7 @@ public class MiniGameToothExtraction : MonoBehaviour
         if (tern >= 25)
         {
             SoundController.instance.PlayOne(SoundController.instance.MiniGameCompleteSound);
+            StopAllCoroutines();
             // Disabling the button stops taps past 25 from re-triggering completion.
             Teeth.GetComponent<Button>().interactable = false;
             // Rebinding resets the Animator before enabling it, so its clip starts clean.

@@ -19,7 +19,7 @@ public class MyStateBehavior : StateMachineBehaviour {
 		// DontRequireReceiver lets objects without OnCompleteAnimation ignore the message.
 		animator.gameObject.SendMessage("OnCompleteAnimation", SendMessageOptions.DontRequireReceiver);
 		if (SendToParent) {
-			animator.gameObject.SendMessageUpwards("OnCompleteAnimation", SendMessageOptions.DontRequireReceiver);
+			animator.transform.parent.gameObject.SendMessageUpwards("OnCompleteAnimation", SendMessageOptions.DontRequireReceiver);
 		}
 	}
 

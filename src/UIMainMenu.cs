@@ -12,7 +12,7 @@ public class UIMainMenu : MonoBehaviour {
 	bool ExitShown;
 	void Start() {
 
-		GA_Analytics.LogScreen("GamePlay");
+		GA_Analytics.LogScreen("MainMenu");
 		ExitShown = false;
 		AndroidStoreManager.GetInstance().LoadMainMenuAds();
 		// The "Sound" pref holds 0 for on and 1 for muted. The default of 0 means a first launch

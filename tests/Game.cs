@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
@@ -38,6 +39,16 @@ static class Game
 	public static bool Shown (string name)
 	{
 		return GameObject.Find (name) != null;
+	}
+
+	/// <summary>
+	/// Waits until the mini game's countdown shows that many seconds.
+	/// </summary>
+	public static void WaitForTime (string seconds)
+	{
+		while (Get<Text> ("Time").text != seconds) {
+			Host.Wait (Host.FrameTime);
+		}
 	}
 
 	/// <summary>

@@ -63,6 +63,7 @@ public class GamePlayTests
 			Game.New ();
 			ToFlossing ();
 			Image teeth = Game.Get<Image> ("Teeth");
+			Game.WaitForTime ("4");
 			Floss (first);
 			Assert.Equal ("HappyTeeth", teeth.sprite.name);
 			Assert.False (Game.Shown ("Plaque"));

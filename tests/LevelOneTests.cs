@@ -119,6 +119,15 @@ public class LevelOneTests
 		Assert.False (Game.Shown ("MiniGame"));
 
 		ToBracesGame ();
+		Game.WaitForTime ("1");
+		for (int i = 1; i <= 4; i++) {
+			Host.Drag ("Tool" + i, i.ToString ());
+		}
+		Host.Wait (2.1f);
+		Assert.False (Game.Shown ("MiniGame"));
+		Assert.False (Game.Shown ("RewardedVideoPanel"));
+
+		ToBracesGame ();
 		Host.Wait (20.2f);
 		Assert.True (Game.Shown ("RewardedVideoPanel"));
 	}

@@ -88,23 +88,24 @@ public class MiniGameTests
 		Assert.Equal (0.25f, bar.fillAmount);
 		TimeOutAndRevive ("20");
 		Assert.Equal (0.75f, bar.fillAmount);
+		int completions = 0;
+		Game.Get<MiniGame2> ("MiniGame").OnComplete.AddListener (() => completions++);
+		Host.Drag ("healthy", "MiniGame");
 		Host.Drag ("healthy", "MiniGame");
 		Host.Wait (2.1f);
 		Assert.True (Game.Shown ("CelebrationPanel"));
+		Assert.Equal (1, completions);
 
 		ToMiniGame (4);
-		Text time = Game.Get<Text> ("Time");
-		while (time.text != "1") {
-			Host.Wait (Host.FrameTime);
-		}
+		Game.Get<MiniGame2> ("MiniGame").OnComplete.AddListener (() => completions++);
+		Game.WaitForTime ("1");
 		for (int i = 0; i < 4; i++) {
 			Host.Drag ("healthy", "MiniGame");
 		}
-		while (time.text != "0") {
-			Host.Wait (Host.FrameTime);
-		}
+		Host.Wait (2.1f);
 		Assert.True (Game.Shown ("CelebrationPanel"));
 		Assert.False (Game.Shown ("RewardedVideoPanel"));
+		Assert.Equal (2, completions);
 	}
 
 	[Fact]
@@ -122,6 +123,14 @@ public class MiniGameTests
 		Assert.Equal (50, Game.Get<TweenPosition> ("Tooth").to.y);
 		Host.Wait (2.1f);
 		Assert.True (Game.Shown ("CelebrationPanel"));
+		ToMiniGame (5);
+		Game.WaitForTime ("3");
+		for (int i = 0; i < 25; i++) {
+			Host.Tap ("Tooth");
+		}
+		Host.Wait (2.1f);
+		Assert.True (Game.Shown ("CelebrationPanel"));
+		Assert.False (Game.Shown ("RewardedVideoPanel"));
 		ToMiniGame (5);
 		TimeOutAndRevive ("20");
 	}
