@@ -97,6 +97,7 @@ public class MiniGameTests
 		Assert.Equal (1, completions);
 
 		ToMiniGame (4);
+		completions = 0;
 		Game.Get<MiniGame2> ("MiniGame").OnComplete.AddListener (() => completions++);
 		Game.WaitForTime ("1");
 		for (int i = 0; i < 4; i++) {
@@ -105,7 +106,7 @@ public class MiniGameTests
 		Host.Wait (2.1f);
 		Assert.True (Game.Shown ("CelebrationPanel"));
 		Assert.False (Game.Shown ("RewardedVideoPanel"));
-		Assert.Equal (2, completions);
+		Assert.Equal (1, completions);
 	}
 
 	[Fact]
