@@ -72,14 +72,14 @@ public class MIniGameOne : MonoBehaviour
     }
 
 
-    int temp;
+    int startTime;
     void Start() {
-        temp = TimeToPlay;
+        startTime = TimeToPlay;
     }
 
     public void Revive()
     {
-        TimeToPlay = temp;
+        TimeToPlay = startTime;
         StartGame();
     }
 }

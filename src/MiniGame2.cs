@@ -88,16 +88,16 @@ public class MiniGame2 : MonoBehaviour
         gameObject.SetActive(false);
     }
 
-    int temp;
+    int startTime;
     void Start()
     {
         // Remembers the starting time so Revive can reset the countdown.
-        temp = TimeToPlay;
+        startTime = TimeToPlay;
     }
 
     public void Revive()
     {
-        TimeToPlay = temp;
+        TimeToPlay = startTime;
         // A revive restarts at three quarters full, one catch short of winning.
         InnerImage.fillAmount = .75f;
         StartGame();

@@ -143,15 +143,15 @@ public class MiniGameFlossing : MonoBehaviour
     }
 
 
-    int temp;
+    int startTime;
     void Start()
     {
-        temp = TimeToPlay;
+        startTime = TimeToPlay;
     }
 
     public void Revive()
     {
-        TimeToPlay = temp;
+        TimeToPlay = startTime;
         StartGame();
     }
 }

@@ -109,15 +109,15 @@ public class MiniGameOrthoDentist : MonoBehaviour
         gameObject.SetActive(false);
     }
 
-    int temp;
+    int startTime;
     void Start()
     {
-        temp = TimeToPlay;
+        startTime = TimeToPlay;
     }
 
     public void Revive()
     {
-        TimeToPlay = temp;
+        TimeToPlay = startTime;
         StartGame();
     }
 }

@@ -108,15 +108,15 @@ public class MiniGameToothExtraction : MonoBehaviour
         OnComplete.Invoke();
     }
 
-    int temp;
+    int startTime;
     void Start()
     {
-        temp = TimeToPlay;
+        startTime = TimeToPlay;
     }
 
     public void Revive()
     {
-        TimeToPlay = temp;
+        TimeToPlay = startTime;
         StartGame();
     }
 }
