@@ -26,7 +26,7 @@ public class MiniGameFlossing : MonoBehaviour
     bool Right;
     bool left;
 
-    int tern;
+    int taps;
 
 
     // Use this for initialization
@@ -62,7 +62,7 @@ public class MiniGameFlossing : MonoBehaviour
 
         if (left)
         {
-            tern++;
+            taps++;
             Thread.GetComponents<TweenRotation>()[0].ResetToBeginning();
             Thread.GetComponents<TweenRotation>()[0].PlayForward();
             left = false;
@@ -84,7 +84,7 @@ public class MiniGameFlossing : MonoBehaviour
 
             // 50 counts taps from both sides together; either path waits 2 s before finishing,
             // giving the sound time to play.
-            if (tern == 50)
+            if (taps == 50)
             {
                 Plaque.SetActive(false);
 
@@ -109,7 +109,7 @@ public class MiniGameFlossing : MonoBehaviour
     {
         if (Right)
         {
-            tern++;
+            taps++;
             Thread.GetComponents<TweenRotation>()[1].ResetToBeginning();
 
             Thread.GetComponents<TweenRotation>()[1].PlayForward();
@@ -128,7 +128,7 @@ public class MiniGameFlossing : MonoBehaviour
             Thread.GetComponent<TweenPosition>().PlayForward();
 
             // Finishes as the left path does.
-            if (tern == 50)
+            if (taps == 50)
             {
                 Plaque.SetActive(false);
 

@@ -18,7 +18,7 @@ public class MiniGameToothExtraction : MonoBehaviour
     [Space(10)]
     public UnityEvent OnComplete;
 
-    int tern;
+    int taps;
 
 
     // Use this for initialization
@@ -52,21 +52,21 @@ public class MiniGameToothExtraction : MonoBehaviour
 
         // The first tap plays tween 0; later taps alternate tween 1 on odd counts and tween 2 on
         // even ones, rocking the tooth side to side.
-        if (tern == 0)
+        if (taps == 0)
         {
             Teeth.GetComponent<TweenRotation>().ResetToBeginning();
             Teeth.GetComponent<TweenRotation>().PlayForward();
 
 
         }
-        else if (tern % 2 == 1)
+        else if (taps % 2 == 1)
         {
             Teeth.GetComponents<TweenRotation>()[1].ResetToBeginning();
             Teeth.GetComponents<TweenRotation>()[1].PlayForward();
 
 
         }
-        else if (tern % 2 == 0)
+        else if (taps % 2 == 0)
         {
             Teeth.GetComponents<TweenRotation>()[2].ResetToBeginning();
             Teeth.GetComponents<TweenRotation>()[2].PlayForward();
@@ -74,7 +74,7 @@ public class MiniGameToothExtraction : MonoBehaviour
 
         }
 
-        tern++;
+        taps++;
 
         // Chains the position tween from the last target and lifts it by 2 each tap, so after 25
         // taps the tooth is 50 units higher.
@@ -84,7 +84,7 @@ public class MiniGameToothExtraction : MonoBehaviour
 
 
 
-        if (tern >= 25)
+        if (taps >= 25)
         {
             SoundController.instance.PlayOne(SoundController.instance.MiniGameCompleteSound);
             StopAllCoroutines();
