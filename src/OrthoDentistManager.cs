@@ -275,9 +275,9 @@ public class OrthoDentistManager : MonoBehaviour {
 	/// <summary>
 	/// Keeps the touched object as SmellImage so startFilling fades that one.
 	/// </summary>
-	public void OnEnterFlosser(GameObject a)
+	public void OnEnterFlosser(GameObject smell)
 	{
-		SmellImage = a;
+		SmellImage = smell;
 		FlosserParticles.SetActive (true);
 		Invoke ("startFilling",0.2f);
 	}
