@@ -27,7 +27,7 @@ public class SpitAlpha : MonoBehaviour {
 	{
 		temp = img.color;
 		temp.a -= 0.03f;
-		img  .color = temp;
+		img.color = temp;
 		if (temp.a <= 0) {
 			OnComplete.Invoke ();
 			gameObject.SetActive (false);
