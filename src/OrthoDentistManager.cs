@@ -54,7 +54,6 @@ public class OrthoDentistManager : MonoBehaviour {
 	int totalUpperBrace;
    public GameObject SmellImage;
 	Color temp;
-	Color temp1;
 
 	// Use this for initialization
 	void Start () {
